@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Data;
 using System.IO;
 using System.Windows.Forms;
@@ -24,11 +25,35 @@ namespace SMS_Sync_Viewer
                 Messages = parser.GetData();
                 MessageGrid.DataSource = Messages;
                 StatusLabel.Text = parser.Success + " messages read, " + parser.Failure + " failed";
+                SaveButton.Enabled = !SaveWorker.IsBusy;
             }
             catch (FileNotFoundException ex)
             {
                 MessageBox.Show(this, ex.Message + "\n" + ex.FileName, Text);
             }
+        }
+
+        private void SaveButton_Click(object sender, EventArgs e)
+        {
+            SaveButton.Enabled = false;
+            SaveWorker.RunWorkerAsync(new object[] { ConnectionBox.Text, TableBox.Text, CreateTableCheck.Checked, Messages });
+        }
+
+        private void SaveWorker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            object[] args = (object[])e.Argument;
+            e.Result = new SaveToDatabaseHelper((string)args[0], (string)args[1], (bool)args[2]).Save((DataTable)args[3], (BackgroundWorker)sender);
+        }
+
+        private void SaveWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        {
+            StatusLabel.Text = e.UserState + " messages saved so far";
+        }
+
+        private void SaveWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            StatusLabel.Text = e.Error != null ? "Save failed: " + e.Error.Message : e.Result + " messages saved";
+            SaveButton.Enabled = true;
         }
     }
 }
