@@ -51,7 +51,7 @@ namespace SMS_Sync_Viewer.Tests
                 Process dump = Run("-c \"import sqlite3; print(sqlite3.connect('" + db + "').execute('select * from Messages').fetchall())\"");
                 Assert.Equal("[('inbox', 'Ann', '555', 'Me', '111', '2011-05-03 14:22:10', 'Hi'), ('sent', 'Me', '111', 'Bob', '666', '1753-01-01 00:00:00', 'Bye')]",
                     dump.StandardOutput.ReadToEnd().Trim());
-                Assert.Throws<SqlException>(() => new SaveToDatabaseHelper(connection, "Messages", true));
+                Assert.Contains("already exists", Assert.Throws<SqlException>(() => new SaveToDatabaseHelper(connection, "Messages", true)).Message);
             }
             finally
             {
