@@ -70,6 +70,7 @@ namespace SMS_Sync_Viewer
             }
             catch (System.Exception)
             {
+                throw;
             }
             finally
             {

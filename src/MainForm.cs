@@ -31,6 +31,10 @@ namespace SMS_Sync_Viewer
             {
                 MessageBox.Show(this, ex.Message + "\n" + ex.FileName, Text);
             }
+            catch (IOException ex)
+            {
+                MessageBox.Show(this, ex.Message, Text);
+            }
         }
 
         private void SaveButton_Click(object sender, EventArgs e)

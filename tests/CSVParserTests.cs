@@ -25,6 +25,7 @@ namespace SMS_Sync_Viewer.Tests
             Assert.Equal(new DateTime(2011, 5, 3, 14, 22, 10), table.Rows[0]["Date"]);
             Assert.Equal("Hithere", table.Rows[0]["Message"]);
             Assert.Equal("Plain", table.Rows[1]["Message"]);
+            Assert.Throws<FileNotFoundException>(() => parser.GetData());
         }
     }
 }
