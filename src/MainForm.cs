@@ -46,7 +46,8 @@ namespace SMS_Sync_Viewer
         private void SaveWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             object[] args = (object[])e.Argument;
-            e.Result = new SaveToDatabaseHelper((string)args[0], (string)args[1], (bool)args[2]).Save((DataTable)args[3], (BackgroundWorker)sender);
+            using (SaveToDatabaseHelper helper = new SaveToDatabaseHelper((string)args[0], (string)args[1], (bool)args[2]))
+                e.Result = helper.Save((DataTable)args[3], (BackgroundWorker)sender);
         }
 
         private void SaveWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)

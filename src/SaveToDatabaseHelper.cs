@@ -8,7 +8,7 @@ namespace SMS_Sync_Viewer
     /// <summary>
     /// One open connection and one prepared insert command are reused for every row.
     /// </summary>
-    class SaveToDatabaseHelper
+    class SaveToDatabaseHelper : IDisposable
     {
         private SqlConnection SQLDBConnection;
         private SqlCommand SQLDB_Insert_Command;
@@ -27,7 +27,8 @@ namespace SMS_Sync_Viewer
                 // passed as a parameter.
                 SQLDB_Create_Command = new SqlCommand(Properties.Settings.Default.CreateTableSQL.Replace("@Table", SQLTable), SQLDBConnection);
                 SQLDB_Create_Command.CommandType = System.Data.CommandType.Text;
-                SQLDB_Create_Command.ExecuteNonQuery();
+                try { SQLDB_Create_Command.ExecuteNonQuery(); }
+                catch { SQLDBConnection.Dispose(); throw; }
             }
 
             //prepare insert command
@@ -40,6 +41,12 @@ namespace SMS_Sync_Viewer
             SQLDB_Insert_Command.Parameters.Add("@Date", SqlDbType.DateTime);
             SQLDB_Insert_Command.Parameters.Add("@Message", SqlDbType.VarChar);
             SQLDB_Insert_Command.CommandType = System.Data.CommandType.Text;
+        }
+
+        //close the connection
+        public void Dispose()
+        {
+            SQLDBConnection.Dispose();
         }
 
         //save a single row to the database
