@@ -66,7 +66,6 @@ namespace SMS_Sync_Viewer
         public int Save(DataTable sourceTable, BackgroundWorker bgWorker)
         {
             int i = 0;
-            int j = 0;
             foreach (DataRow row in sourceTable.Rows)
             {
                 // Rows with fewer than seven columns are skipped and not counted in the returned
@@ -91,10 +90,9 @@ namespace SMS_Sync_Viewer
                        smsDate,
                        row.ItemArray.GetValue(6).ToString());
                     i++;
-                    j++;
                     // The percent is always 0; the user state carries the running count of saved
                     // rows.
-                    bgWorker.ReportProgress(0, j);
+                    bgWorker.ReportProgress(0, i);
 
                 }
 
