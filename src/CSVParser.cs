@@ -68,10 +68,6 @@ namespace SMS_Sync_Viewer
                     }
                 }
             }
-            catch (System.Exception)
-            {
-                throw;
-            }
             finally
             {
                 try { sr.Close(); sr.Dispose(); }
