@@ -106,7 +106,7 @@ namespace SMS_Sync_Viewer
             DataTable t = CreateTable(true);
             foreach (DataRow tR in dt.Rows)
             {
-                DateTime date = new DateTime(System.Data.SqlTypes.SqlDateTime.MinValue.Value.Ticks);
+                DateTime date = System.Data.SqlTypes.SqlDateTime.MinValue.Value;
                 // Date text is parsed with the current culture.
                 if (DateTime.TryParse(tR.ItemArray[5].ToString(), out DateTime parsed)) date = parsed;
                 object[] row = new object[] { tR.ItemArray[0], tR.ItemArray[1], tR.ItemArray[2], tR.ItemArray[3], tR.ItemArray[4], date, tR.ItemArray[6] };
