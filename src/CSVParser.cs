@@ -109,8 +109,7 @@ namespace SMS_Sync_Viewer
                 DateTime date = System.Data.SqlTypes.SqlDateTime.MinValue.Value;
                 // Date text is parsed with the current culture.
                 if (DateTime.TryParse(tR.ItemArray[5].ToString(), out DateTime parsed)) date = parsed;
-                object[] row = new object[] { tR.ItemArray[0], tR.ItemArray[1], tR.ItemArray[2], tR.ItemArray[3], tR.ItemArray[4], date, tR.ItemArray[6] };
-                t.Rows.Add(row);
+                t.Rows.Add(new object[] { tR.ItemArray[0], tR.ItemArray[1], tR.ItemArray[2], tR.ItemArray[3], tR.ItemArray[4], date, tR.ItemArray[6] });
             }
             return t;
         }
